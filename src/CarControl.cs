@@ -33,13 +33,13 @@ public class CarControl : MonoBehaviour
         count = 0;
          level = gm.level;
         timeleft = gm.timeleft;
-        arrow.GetComponent<lookAt>().destination = gm.Levels[level].transform.GetChild(0);
         if (!arrow)
         {
             Debug.LogError("Arrow not assigned");
         }
         else
         {
+            arrow.GetComponent<lookAt>().destination = gm.Levels[level].transform.GetChild(0);
             arrow.SetActive(false);
         }
     }

@@ -22,6 +22,7 @@ public static class Engine
         live.Where(b => b.gameObject && b.gameObject.activeSelf).ToList().ForEach(b => Call(b, "Update"));
         waiting.Where(w => w.at <= now).ToList().ForEach(w => { waiting.Remove(w); w.go(); });
         objects.RemoveAll(o => !o);
+        Input.last = new(Input.held);
     }
 
     internal static void After(float t, System.Action go) => waiting.Add((now + t, go));
@@ -133,8 +134,8 @@ public enum KeyCode { R }
 
 public static class Input
 {
-    public static HashSet<KeyCode> held = new();
-    public static bool GetKey(KeyCode key) => held.Contains(key);
+    public static HashSet<KeyCode> held = new(), last = new();
+    public static bool GetKeyDown(KeyCode key) => held.Contains(key) && !last.Contains(key);
 }
 
 public class Collider : Component { }
@@ -164,4 +165,4 @@ public class AudioSource : Component
     public void PlayOneShot(AudioClip clip, float volumeScale) => played = clip;
 }
 
-public class WaitForSeconds(float seconds) { public float seconds = seconds; }
+public record WaitForSeconds(float seconds);

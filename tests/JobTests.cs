@@ -144,7 +144,7 @@ public class JobTests : Scene
         Equal(1, reset.transform.localScale.X);
         script.resetOnRKey = true;
         System.Action<MadSprite> profile = _ => script.Reset();
-        foreach (var press in new[] { profile, reset.onMouseDown, reset.onTap, _ => Steps(1) })
+        foreach (var press in new[] { profile, reset.onMouseDown, reset.onTap, _ => { Input.last.Clear(); Steps(1); } })
         {
             MadLevelProfile.saved["level"] = "won";
             MadLevel.loadedLevelName = null;

@@ -28,8 +28,7 @@ public class ResetProfileScript : MonoBehaviour {
     }
     
     void Update() {
-        // GetKey is true on every frame the key is held, not only the first.
-        if (resetOnRKey && Input.GetKey(KeyCode.R)) {
+        if (resetOnRKey && Input.GetKeyDown(KeyCode.R)) {
             MadLevelProfile.Reset();
             MadLevel.LoadLevelByName("Madlevel");
         }
