@@ -102,10 +102,10 @@ public class EnemyAI : MonoBehaviour
         // (4 s by default).
         shoot = false;
         anim.Play(attackAnim);
-        GameObject abc = Instantiate(bullet, attackpnt.transform.position, Quaternion.identity) as GameObject;
+        GameObject newBullet = Instantiate(bullet, attackpnt.transform.position, Quaternion.identity);
         GetComponent<AudioSource>().PlayOneShot(shot, 0.8f);
         // LookAt in Update already turned the enemy, so the bullet flies toward the player.
-        abc.GetComponent<Rigidbody>().AddForce(transform.forward * 1000);
+        newBullet.GetComponent<Rigidbody>().AddForce(transform.forward * 1000);
 
         yield return new WaitForSeconds(delayshot);
         shoot = true;
